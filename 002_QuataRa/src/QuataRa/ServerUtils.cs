@@ -48,7 +48,7 @@ namespace QuataRa
                 OPEN_ANALYSIS_WIZARD,
             };
 
-            private static string serverBaseAddress = "https://analysis.vendor.example";
+            private static string serverBaseAddress = Environment.GetEnvironmentVariable("ZENTANIX_SERVER") ?? "https://analysis.vendor.example";
             private static Dictionary<Operation, string> operationDict = new Dictionary<Operation, string>()
             {
                 [Operation.CLIENT_LINK] = "client/api/link/",
@@ -118,9 +118,10 @@ namespace QuataRa
 				using (WebClient client = new WebClient()) {
 					string url = ServerOperations.getUrl(operation);
 					byte[] responseBytes = client.UploadValues(url, "POST", values);
-					// Reads a private WebClient field to get the status code; if the field is not
-					// found, the result stays false even after a successful request.
-					FieldInfo field = client.GetType().GetField("m_WebResponse", BindingFlags.Instance | BindingFlags.NonPublic);
+					// Reads a private WebClient field to get the status code: "m_WebResponse" on .NET
+					// Framework, "_webResponse" on Mono.
+					FieldInfo field = client.GetType().GetField("m_WebResponse", BindingFlags.Instance | BindingFlags.NonPublic)
+						?? client.GetType().GetField("_webResponse", BindingFlags.Instance | BindingFlags.NonPublic);
 					string response = Encoding.UTF8.GetString(responseBytes);
 					if (field != null)
 					{
