@@ -41,6 +41,7 @@ namespace BelraDor
             this.tab1 = this.Factory.CreateRibbonTab();
             this.group1 = this.Factory.CreateRibbonGroup();
             this.ZENTANIX_Menu = this.Factory.CreateRibbonMenu();
+            this.ZENTANIX_RunAnalysis = this.Factory.CreateRibbonButton();
             this.Color_ZENTANIX_Fields_Button = this.Factory.CreateRibbonButton();
             this.OpenReportButton = this.Factory.CreateRibbonButton();
             this.ZENTANIX_Load_Button = this.Factory.CreateRibbonButton();
@@ -68,6 +69,7 @@ namespace BelraDor
             // ZENTANIX_Menu
             // 
             this.ZENTANIX_Menu.Image = global::BelraDor.Properties.Resources.Main;
+            this.ZENTANIX_Menu.Items.Add(this.ZENTANIX_RunAnalysis);
             this.ZENTANIX_Menu.Items.Add(this.Color_ZENTANIX_Fields_Button);
             this.ZENTANIX_Menu.Items.Add(this.OpenReportButton);
             this.ZENTANIX_Menu.Items.Add(this.ZENTANIX_Load_Button);
@@ -80,6 +82,14 @@ namespace BelraDor
             this.ZENTANIX_Menu.Label = "Run Project Analysis";
             this.ZENTANIX_Menu.Name = "ZENTANIX_Menu";
             this.ZENTANIX_Menu.ItemsLoading += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.ZENTANIX_Menu_ItemsLoading);
+            // 
+            // ZENTANIX_RunAnalysis
+            // 
+            this.ZENTANIX_RunAnalysis.Label = "Run Analysis";
+            this.ZENTANIX_RunAnalysis.Name = "ZENTANIX_RunAnalysis";
+            this.ZENTANIX_RunAnalysis.ScreenTip = "Uploads the project for a ZENTANIX analysis";
+            this.ZENTANIX_RunAnalysis.ShowImage = true;
+            this.ZENTANIX_RunAnalysis.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.ZENTANIX_RunAnalysis_Click);
             // 
             // Color_ZENTANIX_Fields_Button
             // 
@@ -177,6 +187,7 @@ namespace BelraDor
         internal Microsoft.Office.Tools.Ribbon.RibbonMenu ZENTANIX_Menu;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton OpenPrintableReportButton;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton CopyReportTo;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton ZENTANIX_RunAnalysis;
     }
 
     [System.Diagnostics.DebuggerNonUserCode()]

@@ -8,6 +8,19 @@ namespace BelraDor
 {
     public partial class Ribbon1
     {
+        // What the menu found of the last analysis when it last opened.
+        private int? projectIndex;
+        private string lastAnalysisDir;
+        private bool lastAnalysisExists;
+        private string reportFilePath;
+        private bool reportExists;
+        private string printableReportFilePath;
+        private bool printableReportExists;
+        private string zentanixFilePath;
+        private bool zentanixFileExists;
+        private Microsoft.Office.Tools.Ribbon.RibbonButton hiddenControl;
+        private bool toggleAddRemoveFlag = true;
+
         private void Ribbon1_Load(object sender, RibbonUIEventArgs e)
         {
         }

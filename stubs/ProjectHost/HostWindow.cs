@@ -3,6 +3,7 @@
 // Usage: mono ProjectHost.exe <project.xml, or - for a new project> [<add-in assembly>]
 using System;
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -42,6 +43,13 @@ namespace ProjectHost
             Controls.Add(ribbon);
             if (addInPath != null)
             {
+                // The add-in's own folder is where its dependencies are found, as in an Office host.
+                string addInDir = Path.GetDirectoryName(Path.GetFullPath(addInPath));
+                AppDomain.CurrentDomain.AssemblyResolve += (sender, e) =>
+                {
+                    string file = Path.Combine(addInDir, new AssemblyName(e.Name).Name + ".dll");
+                    return File.Exists(file) ? Assembly.LoadFrom(file) : null;
+                };
                 Type type = Assembly.LoadFrom(addInPath).GetTypes().Single(t => t.IsSubclassOf(typeof(AddInBase)));
                 AddIn = (AddInBase)Activator.CreateInstance(type, new Factory(), this);
                 AddIn.Initialize();
