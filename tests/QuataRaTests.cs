@@ -18,8 +18,9 @@ namespace Zentanix.Tests
 
         internal const string ProjectXml = "<Project xmlns=\"http://schemas.microsoft.com/project\"><Name>Bridge</Name><Tasks>" +
             "<Task><UID>0</UID><ID>0</ID><Name>Bridge</Name><Summary>1</Summary></Task>" +
-            "<Task><UID>1</UID><ID>1</ID><Name>Design</Name><Critical>1</Critical></Task>" +
-            "<Task><UID>2</UID><ID>2</ID><Name>Paint</Name><Critical>0</Critical></Task></Tasks></Project>";
+            "<Task><UID>1</UID><ID>1</ID><Name>Phase</Name><Summary>1</Summary><Critical>1</Critical></Task>" +
+            "<Task><UID>2</UID><ID>2</ID><Name>Design</Name><Critical>1</Critical></Task>" +
+            "<Task><UID>3</UID><ID>3</ID><Name>Paint</Name><Critical>0</Critical></Task></Tasks></Project>";
 
         private static Task<Tuple<bool, string, string, string>> Upload(string content)
         {
@@ -58,7 +59,7 @@ namespace Zentanix.Tests
             Assert.Equal(result.Item2, execution.dirname.ToString());
 
             string file = ServerUtils.DownloadFile(execution.zentanix_file_url, Path.GetTempPath(), "analysis.zentanix");
-            Assert.Equal(new[] { "Bridge", "2,9,1", "1,ZENTANIX-CRITICAL,1", "2,ZENTANIX-OK,0" }, File.ReadAllLines(file));
+            Assert.Equal(new[] { "Bridge", "3,9,1", "1,ZENTANIX-CRITICAL,1", "2,ZENTANIX-CRITICAL,1", "3,ZENTANIX-OK,0" }, File.ReadAllLines(file));
 
             Assert.Equal("100%", ServerUtils.GetAnalysisProgress(result.Item2));
             Assert.Contains("Design", new WebClient().DownloadString(ServerUtils.GetWizardURL(result.Item2)));

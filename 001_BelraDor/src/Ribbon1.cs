@@ -109,12 +109,12 @@ namespace BelraDor
 
         private void ZENTANIXBoKButton_Click(object sender, RibbonControlEventArgs e)
         {
-            Process.Start("https://www.vendor.example/bok/");
+            QuataRa.Shell.Open("https://www.vendor.example/bok/");
         }
 
         private void FAQButton_Click(object sender, RibbonControlEventArgs e)
         {
-            Process.Start("https://www.vendor.example/faq/");
+            QuataRa.Shell.Open("https://www.vendor.example/faq/");
         }
 
         private void OpenPrintableReportButton_Click(object sender, RibbonControlEventArgs e)
@@ -135,7 +135,7 @@ namespace BelraDor
                 return;
             }
 
-            Process.Start(printableReportFilePath);
+            QuataRa.Shell.Open(printableReportFilePath);
         }
 
         private void OpenReportButton_Click(object sender, RibbonControlEventArgs e)
@@ -156,7 +156,7 @@ namespace BelraDor
                 return;
             }
 
-            Process.Start(reportFilePath);
+            QuataRa.Shell.Open(reportFilePath);
         }
 
         private void CopyReportTo_Click(object sender, RibbonControlEventArgs e)

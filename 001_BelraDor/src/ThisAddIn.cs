@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Diagnostics;
 using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Office.Interop.MSProject;
@@ -146,7 +145,7 @@ namespace BelraDor
                     progressForm.Close();
                     if (success)
                     {
-                        Process.Start(ServerUtils.GetWizardURL(dirName));
+                        Shell.Open(ServerUtils.GetWizardURL(dirName));
                         WaitForAnalysis(ref actProject, dirName);
                     }
                     else

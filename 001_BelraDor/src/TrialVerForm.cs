@@ -96,7 +96,7 @@ namespace BelraDor
 
             if (success)
             {
-                Process.Start(ServerUtils.GetWizardURL(dirName));
+                QuataRa.Shell.Open(ServerUtils.GetWizardURL(dirName));
                 Globals.ThisAddIn.WaitForAnalysis(ref actProject, dirName);
                 SAnalysisButtonTrial.Enabled = true;
             }
@@ -112,12 +112,12 @@ namespace BelraDor
                     DialogResult rslt = MessageBox.Show(txt, captionTxt, MessageBoxButtons.OKCancel, MessageBoxIcon.Exclamation);
                     if (DialogResult.OK == rslt)
                     {
-                        Process.Start(resolveLink);
+                        QuataRa.Shell.Open(resolveLink);
                         // The local folder is opened only if it can still be resolved; a null path
                         // is skipped.
                         string zentanixXMLDirPath = ThisAddIn.GetLocalZENTANIXProjectDir (ref actProject);
                         if (zentanixXMLDirPath != null)
-                            Process.Start(zentanixXMLDirPath);
+                            QuataRa.Shell.Open(zentanixXMLDirPath);
                     }
                 }
                 else

@@ -62,11 +62,11 @@ namespace QuataRa
                     // page.
                     if (!client.is_israeli.GetValueOrDefault(true))
                     {
-                        Process.Start("http://www.vendor.example/PricelistApp.asp");
+                        Shell.Open("http://www.vendor.example/PricelistApp.asp");
                     }
                     else
                     {
-                        Process.Start("https://il.vendor.example/pricing/");
+                        Shell.Open("https://il.vendor.example/pricing/");
                     }
         }
 
