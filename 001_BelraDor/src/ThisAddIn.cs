@@ -105,9 +105,7 @@ namespace BelraDor
         /// </summary>
         public void RunZENTANIXAnalysis(ref Project project)
         {
-            if (SetupLocalAnalysisDir(ref project) == null)
-                return;
-            string zentanixXMLDirPath = GetLocalZENTANIXProjectDir(ref project);
+            string zentanixXMLDirPath = SetupLocalAnalysisDir(ref project);
             if (zentanixXMLDirPath == null)
                 return;
 
