@@ -42,6 +42,8 @@ namespace Microsoft.Office.Interop.MSProject
 
         private static string FieldName(PjCustomField field) => field.ToString().Substring("pjCustomTask".Length);
 
+        internal static string FieldName(PjField field) => field.ToString().Substring("pjTask".Length);
+
         public string CustomFieldGetName(PjCustomField FieldID)
         {
             return ActiveProject.customNames.TryGetValue(FieldName(FieldID), out string name) ? name : null;
@@ -56,7 +58,7 @@ namespace Microsoft.Office.Interop.MSProject
 
         public string FieldConstantToFieldName(PjField Field)
         {
-            return Field.ToString().Substring("pjTask".Length);
+            return FieldName(Field);
         }
 
         /// <summary>

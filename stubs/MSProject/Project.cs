@@ -42,7 +42,7 @@ namespace Microsoft.Office.Interop.MSProject
                 task.Critical = (string)element.Element(ns + "Critical") == "1";
                 for (int i = 1; i <= 20; i++)
                 {
-                    task.SetField((PjField)Enum.Parse(typeof(PjField), "pjTaskText" + i), (string)element.Element(ns + ("Text" + i)));
+                    task.texts["Text" + i] = (string)element.Element(ns + ("Text" + i));
                     task.flags[i] = (string)element.Element(ns + ("Flag" + i)) == "1";
                 }
                 if (task != ProjectSummaryTask)
@@ -108,13 +108,13 @@ namespace Microsoft.Office.Interop.MSProject
         public bool Summary { get; internal set; }
         public bool Critical { get; internal set; }
         internal readonly bool[] flags = new bool[21];
-        private readonly Dictionary<string, string> texts = new Dictionary<string, string>();
+        internal readonly Dictionary<string, string> texts = new Dictionary<string, string>();
         /// <summary>Cell colours by field name ("Name", "Text9"), as BGR numbers.</summary>
         public Dictionary<string, long> CellColors { get; } = new Dictionary<string, long>();
 
         public void SetField(PjField FieldID, string Value)
         {
-            texts[FieldID.ToString().Substring("pjTask".Length)] = Value;
+            texts[Application.FieldName(FieldID)] = Value;
         }
 
         /// <summary>The value shown in a field's column: text, "Yes"/"No" for a flag, or null.</summary>
