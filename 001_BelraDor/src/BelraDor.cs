@@ -71,7 +71,7 @@ namespace BelraDor
                     return;
                 }
                 
-                CustomFieldsSelectionForm selectionForm = new CustomFieldsSelectionForm();
+                using CustomFieldsSelectionForm selectionForm = new CustomFieldsSelectionForm();
                 // Select range for fields: 1-20
                 for (int i = 1; i <= 20; i++)
                 {

@@ -109,14 +109,15 @@ namespace BelraDor
             if (zentanixXMLDirPath == null)
                 return;
 
-            if (project.Path == null)
+            if (string.IsNullOrEmpty(project.Path))
             {
                 try
                 {
                     project.SaveAs();
                 }
-                catch
+                catch (Exception ex)
                 {
+                    MessageBox.Show(ex.Message, "Problem encountered", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     return;
                 }
             }
@@ -125,11 +126,22 @@ namespace BelraDor
             ServerUtils.NotifyOperationZentanixGo();
             bool originalValue = Application.DisplayAlerts;
             Application.DisplayAlerts = false;
-            project.SaveAs(projectXMLFilePath, PjFileFormat.pjMPP, Type.Missing, Type.Missing,
-                           Type.Missing, Type.Missing, Type.Missing, Type.Missing,
-                           Type.Missing, "MSProject.XML", Type.Missing, Type.Missing,
-                           Type.Missing, Type.Missing, Type.Missing);
-            Application.DisplayAlerts = originalValue;
+            try
+            {
+                project.SaveAs(projectXMLFilePath, PjFileFormat.pjMPP, Type.Missing, Type.Missing,
+                               Type.Missing, Type.Missing, Type.Missing, Type.Missing,
+                               Type.Missing, "MSProject.XML", Type.Missing, Type.Missing,
+                               Type.Missing, Type.Missing, Type.Missing);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, "Problem encountered", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                return;
+            }
+            finally
+            {
+                Application.DisplayAlerts = originalValue;
+            }
 
             var progressBar = new ProgressBar { Dock = DockStyle.Fill };
             var progressForm = new Form { Text = "Uploading XML...", Width = 400, Height = 80, ShowInTaskbar = false, StartPosition = FormStartPosition.CenterScreen };

@@ -129,7 +129,8 @@ namespace BelraDor
 
         /// <summary>
         /// Exports the active project as XML into its local analysis folder and starts the upload.
-        /// The button stays disabled from here until the upload succeeds.
+        /// The button stays disabled from here until the upload succeeds, or until a step before
+        /// the upload stops the run.
         /// </summary>
         private void SAnalysisButtonTrial_Click(object sender, EventArgs e)
         {
@@ -139,24 +140,32 @@ namespace BelraDor
             
             // Make sure the directory where the analysis will be saved to is set.
             if (ThisAddIn.SetupLocalAnalysisDir(ref actProject) == null)
+            {
+                SAnalysisButtonTrial.Enabled = true;
                 return;
+            }
 
             // The path of the directory is used to save the xml file locally,
             string zentanixXMLDirPath = ThisAddIn.GetLocalZENTANIXProjectDir(ref actProject);
             if (zentanixXMLDirPath == null)
+            {
+                SAnalysisButtonTrial.Enabled = true;
                 return;
+            }
 
             // Save local copy of MSP file.
-            if (actProject.Path == null)
+            if (string.IsNullOrEmpty(actProject.Path))
             {
-                // An unsaved project has no path. SaveAs prompts for one, and an error or cancel
-                // aborts the run.
+                // An unsaved project has an empty path. SaveAs prompts for one, and an error or
+                // cancel is shown and aborts the run.
                 try
                 {
                     actProject.SaveAs();
                 }
-                catch
+                catch (Exception ex)
                 {
+                    MessageBox.Show(ex.Message, "Problem encountered", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    SAnalysisButtonTrial.Enabled = true;
                     return;
                 }
             }
@@ -171,15 +180,27 @@ namespace BelraDor
             // Save XML file
             bool originalValue = Globals.ThisAddIn.Application.DisplayAlerts;
             // Alerts are turned off so SaveAs does not stop on prompts such as overwrite
-            // confirmation. The user's setting is restored right after.
+            // confirmation. The user's setting is restored right after, even when the export fails.
             Globals.ThisAddIn.Application.DisplayAlerts = false;
-            // The "MSProject.XML" format name makes this an XML export to the .xml path, whatever
-            // the pjMPP argument says.
-            actProject.SaveAs(projectXMLFilePath, PjFileFormat.pjMPP, Type.Missing, Type.Missing,
-                              Type.Missing, Type.Missing, Type.Missing, Type.Missing,
-                              Type.Missing, "MSProject.XML", Type.Missing, Type.Missing,
-                              Type.Missing, Type.Missing, Type.Missing);
-            Globals.ThisAddIn.Application.DisplayAlerts = originalValue;
+            try
+            {
+                // The "MSProject.XML" format name makes this an XML export to the .xml path,
+                // whatever the pjMPP argument says.
+                actProject.SaveAs(projectXMLFilePath, PjFileFormat.pjMPP, Type.Missing, Type.Missing,
+                                  Type.Missing, Type.Missing, Type.Missing, Type.Missing,
+                                  Type.Missing, "MSProject.XML", Type.Missing, Type.Missing,
+                                  Type.Missing, Type.Missing, Type.Missing);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, "Problem encountered", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                SAnalysisButtonTrial.Enabled = true;
+                return;
+            }
+            finally
+            {
+                Globals.ThisAddIn.Application.DisplayAlerts = originalValue;
+            }
 
             // Upload XML
             this.Text = "Uploading XML...";

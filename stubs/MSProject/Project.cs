@@ -15,8 +15,8 @@ namespace Microsoft.Office.Interop.MSProject
     {
         private static readonly XNamespace ns = "http://schemas.microsoft.com/project";
         public string Name { get; private set; }
-        /// <summary>The folder of the project's file; null while the project is unsaved.</summary>
-        public string Path { get; private set; }
+        /// <summary>The folder of the project's file; empty while the project is unsaved.</summary>
+        public string Path { get; private set; } = "";
         public int Index { get; internal set; }
         public Tasks Tasks { get; } = new Tasks();
         public Task ProjectSummaryTask { get; } = new Task { Summary = true };

@@ -270,7 +270,7 @@ namespace QuataRa
 
         public static string GetAnalysisProgress(string dirName)
 		{
-			HttpClient client = new HttpClient();
+			using HttpClient client = new HttpClient();
 			string result = "";
 			string url = ServerOperations.getUrl(ServerOperations.Operation.GET_ANALYSIS_PROGRESS, dirName);
 			try {
