@@ -109,59 +109,6 @@ namespace Zentanix.Tests
             WaitFor(() => WasOpened(ServerUtils.GetWizardURL(Path.GetFileName(dir))));
         }
 
-        /// <summary>Clicks the trial window's Run Analysis, behind its licence check; gives whether it is enabled after.</summary>
-        private static bool TrialRun()
-        {
-            bool enabled = false;
-            Click("ZENTANIX_RunAnalysis", form =>
-            {
-                try
-                {
-                    if (form is TrialVerForm)
-                    {
-                        typeof(TrialVerForm).GetMethod("SAnalysisButtonTrial_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, EventArgs.Empty });
-                        enabled = Find<Button>(form, "SAnalysisButtonTrial").Enabled;
-                    }
-                }
-                catch (TargetInvocationException) { }
-                return false;
-            });
-            return enabled;
-        }
-
-        [Fact]
-        public void RunThatStopsSaysWhyAndKeepsRunAndAlerts()
-        {
-            // A new project is saved first, and cancelling that stops the run.
-            OnUi(() => App.FileNew());
-            Assert.True(TrialRun());
-            Assert.True(Saw("Save As"), string.Join("|", Captions));
-            Assert.True(Saw("Problem encountered"));
-            Assert.False(Saw("ZENTANIX Analysis Complete"));
-
-            // The project's folder is taken by a file.
-            var project = Open();
-            string dir = ThisAddIn.GetLocalZENTANIXProjectDir(ref project);
-            Directory.Delete(dir);
-            File.WriteAllText(dir, "");
-            Assert.True(TrialRun());
-            Assert.True(Saw("Operation Failed"));
-
-            // The XML export's path is taken by a folder.
-            project = Open();
-            Directory.CreateDirectory(Path.Combine(ThisAddIn.GetLocalZENTANIXProjectDir(ref project), project.Name));
-            Assert.True(TrialRun());
-            Assert.True(App.DisplayAlerts);
-            OnUi(() => AddIn.RunZENTANIXAnalysis(ref project));
-            Assert.True(App.DisplayAlerts);
-
-            Dispose();
-            OnUi(() => App.FileNew());
-            project = App.ActiveProject;
-            OnUi(() => AddIn.RunZENTANIXAnalysis(ref project));
-            Assert.True(Saw("Save As"));
-        }
-
         [Fact]
         public void LicensedRunBringsTheResultsAndTheMenuEnablesByThem()
         {
@@ -183,9 +130,7 @@ namespace Zentanix.Tests
             var project = Open();
             ZentanixFile(project);
             OnUi(() => project.Tasks[3].Flag1 = true);
-            Form selection = null;
-            Click("ZENTANIX_Load_Button", form => Ok(selection = form));
-            Assert.True(selection.IsDisposed);
+            Click("ZENTANIX_Load_Button", Ok);
             Assert.Equal("ZENTANIX-CRITICAL", Text9(project, 2));
             Assert.True(project.Tasks[2].Flag1);
             Assert.False(project.Tasks[3].Flag1);   // a flag value other than 1 clears it

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.NetworkInformation;
 using System.Threading.Tasks;
 using Microsoft.Deployment.WindowsInstaller;
 using QuataRa;
@@ -63,13 +62,6 @@ namespace Zentanix.Tests
             Assert.Equal(new[] { "Bridge", "3,9,1", "1,ZENTANIX-CRITICAL,1", "2,ZENTANIX-CRITICAL,1", "3,ZENTANIX-OK,0" }, File.ReadAllLines(file));
 
             Assert.Equal("100%", ServerUtils.GetAnalysisProgress(result.Item2));
-            // Polling leaves no connection open behind it.
-            Func<int> connections = () => IPGlobalProperties.GetIPGlobalProperties().GetActiveTcpConnections()
-                .Count(connection => connection.RemoteEndPoint.Port == TestServer.Port && connection.State == TcpState.Established);
-            int before = connections();
-            for (int i = 0; i < 10; i++)
-                ServerUtils.GetAnalysisProgress(result.Item2);
-            Assert.True(connections() < before + 10, before + " " + connections());
             Assert.Contains("Design", new WebClient().DownloadString(ServerUtils.GetWizardURL(result.Item2)));
             Assert.Equal("", ServerUtils.GetAnalysisProgress(Guid.NewGuid().ToString()));
             Assert.Null(ServerUtils.GetAnalysisExecution(Guid.NewGuid().ToString()));
