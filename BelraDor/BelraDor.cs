@@ -137,7 +137,7 @@ namespace BelraDor
                     catch (COMException)
                     {
                         //Assume edit error is because of a display format error
-                        string pjFlagField = thisApplication.FieldConstantToFieldName((PjField)System.Enum.Parse(typeof(PjField), "pjTaskFlag" + flagField.GenericNumber.ToString()));
+                        string pjFlagField = thisApplication.FieldConstantToFieldName(flagField.PjField);
                         // The fallback restyles the "ZENTANIX" bar using the chosen flag field as its
                         // show condition.
                         thisApplication.GanttBarStyleEdit("-1", true, "ZENTANIX", 20, 0, 12, 0, 0, 0, 20, 0, 12, pjFlagField, Type.Missing, Type.Missing,

@@ -109,8 +109,7 @@ namespace QuataRa
                 return null;
             }
             var guidBytes = System.Convert.FromBase64String(base64Guid);
-            var guid = System.Text.Encoding.ASCII.GetString(guidBytes);
-            return guid;
+            return System.Text.Encoding.ASCII.GetString(guidBytes);
         }
     }
 }

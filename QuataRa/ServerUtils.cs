@@ -258,8 +258,7 @@ namespace QuataRa
                     // Timestamps are expected with six fractional digits and a literal Z, e.g.
                     // "2020-01-02T03:04:05.123456Z".
                     DataContractJsonSerializer dcson = new DataContractJsonSerializer(typeof(AnalysisExecution), new DataContractJsonSerializerSettings() { DateTimeFormat = new DateTimeFormat("yyyy-MM-ddTHH:mm:ss.ffffffZ") });
-                    var responseObj = dcson.ReadObject(ms);
-                    executionInfo = (AnalysisExecution)responseObj;
+                    executionInfo = (AnalysisExecution)dcson.ReadObject(ms);
                 }
 			} catch (Exception ex)
 			{
