@@ -139,14 +139,8 @@ namespace BelraDor
             Project actProject = Globals.ThisAddIn.Application.ActiveProject;
             
             // Make sure the directory where the analysis will be saved to is set.
-            if (ThisAddIn.SetupLocalAnalysisDir(ref actProject) == null)
-            {
-                SAnalysisButtonTrial.Enabled = true;
-                return;
-            }
-
             // The path of the directory is used to save the xml file locally,
-            string zentanixXMLDirPath = ThisAddIn.GetLocalZENTANIXProjectDir(ref actProject);
+            string zentanixXMLDirPath = ThisAddIn.SetupLocalAnalysisDir(ref actProject);
             if (zentanixXMLDirPath == null)
             {
                 SAnalysisButtonTrial.Enabled = true;
